@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class WordGenerator : MonoBehaviour
+{
+    private static string[] worldList =
+    {
+        "ggj2020", "avant-garde", "suitcase","superintendent","pronounciation","chiaroscurist","logorrhea",
+        "handkerchief", "frequency","subdermatoglyphic","atmosphere","highlight","nonremittal","rotavator",
+        "seasonal","abortion", "tenderizer","environmental","squirreled","abstentious"
+    };
+
+    public static string GetRandomWord()
+    {
+        int index = Random.Range(0, worldList.Length);
+        string word = worldList[index];
+
+        return word;
+    }
+}
