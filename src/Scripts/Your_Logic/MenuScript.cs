@@ -18,6 +18,7 @@ public class MenuScript : MonoBehaviour
 
     public void StartGame()
     {
+        SceneManager.LoadScene(1);
     }
 
     public void QuitGame()
