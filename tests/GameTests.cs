@@ -115,6 +115,12 @@ public class GameTests
         Assert.NotNull(Find("PlatformPiece"));
         Game.Step("");
         Assert.Equal(1f, Find("CombBar").GetComponent<Image>().fillAmount);
+        var repair = Find("Typing").GetComponent<TypeWordRepair>();
+        repair.Addword();
+        repair.Addword(); // a third word for the two word bridges
+        repair.words.ForEach(w => w.word = "xy");
+        repair.TypeLetter('x');
+        Assert.Equal(new[] { 1, 0 }, repair.words.ConvertAll(w => w.typeIndex));
     }
 
     [Fact]

@@ -50,6 +50,7 @@ public class TypeWordRepair : MonoBehaviour
                     activeWord = word;
                     hasActiveWord = true;
                     word.TypeLetter();
+                    break;
                 }
             }
         }

@@ -30,7 +30,7 @@ public class WordSpawner : MonoBehaviour
         WordDisplay word = wordObject.GetComponent<WordDisplay>();
 
         wordCanvas = bridgeParent.transform.GetChild(currentBridge).GetChild(0);
-        if (currentBridge < totalBridge)
+        if (currentBridge < totalBridge - 1)
             currentBridge++;
 
         GameObject bridge = wordCanvas.transform.parent.gameObject;
