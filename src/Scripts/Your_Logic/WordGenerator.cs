@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class WordGenerator : MonoBehaviour
 {
-    private static string[] worldList =
+    private static string[] wordList =
     {
         "ggj2020", "avant-garde", "suitcase","superintendent","pronounciation","chiaroscurist","logorrhea",
         "handkerchief", "frequency","subdermatoglyphic","atmosphere","highlight","nonremittal","rotavator",
@@ -11,8 +11,8 @@ public class WordGenerator : MonoBehaviour
 
     public static string GetRandomWord()
     {
-        int index = Random.Range(0, worldList.Length);
-        string word = worldList[index];
+        int index = Random.Range(0, wordList.Length);
+        string word = wordList[index];
 
         return word;
     }
