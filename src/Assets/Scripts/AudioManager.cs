@@ -52,7 +52,7 @@ public class AudioManager : MonoBehaviour
         }
     }
 
-    public void PlayAudio(int i, bool loop, bool DOL)
+    public void PlayAudio(int i, bool loop, bool destroyOnLoad)
     {
         GameObject player = Instantiate(emptyGameObject, new Vector3(0, 0, 0), Quaternion.identity);
         audioPlayers.Add(player);
@@ -67,7 +67,7 @@ public class AudioManager : MonoBehaviour
         }
 
         player.AddComponent<AudioController>();
-        if (DOL)
+        if (destroyOnLoad)
         {
             player.GetComponent<AudioController>().DoDestroyOnLoad();
         }
